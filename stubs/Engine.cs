@@ -1,0 +1,196 @@
+// A plain stand-in for the Unity engine, which can't run here: the members the game's scripts call, named as
+// Unity names them, and one plain frame loop, Engine.Step, that the host drives.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine;
+
+public class Object
+{
+    public string name;
+
+    public static void Destroy(Object obj) => Engine.objects.Remove(obj as GameObject);
+}
+
+public class GameObject : Object
+{
+    internal readonly List<Component> components = new();
+
+    public GameObject(string name)
+    {
+        this.name = name;
+        transform = AddComponent<Transform>();
+        Engine.objects.Add(this);
+    }
+
+    public Transform transform { get; }
+    public bool activeSelf { get; private set; } = true;
+
+    public void SetActive(bool value) => activeSelf = value;
+
+    public T AddComponent<T>() where T : Component, new()
+    {
+        var component = new T { gameObject = this };
+        components.Add(component);
+        return component;
+    }
+
+    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+
+    public static GameObject Find(string name) => Engine.objects.Find(o => o.activeSelf && o.name == name);
+}
+
+public class Component : Object
+{
+    public GameObject gameObject { get; internal set; }
+    public Transform transform => gameObject.transform;
+
+    public T GetComponent<T>() => gameObject.GetComponent<T>();
+}
+
+public class Transform : Component
+{
+    public Vector3 position;
+
+    // Nothing rotates, so up is the world's up.
+    public Vector3 up => Vector3.up;
+}
+
+public class MonoBehaviour : Component
+{
+    internal bool started;
+
+    public static void print(object message) => Console.WriteLine(message);
+
+    public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine);
+}
+
+public class WaitForSeconds
+{
+    internal readonly float seconds;
+
+    public WaitForSeconds(float seconds) => this.seconds = seconds;
+}
+
+public class Camera : Component { public int targetDisplay; }
+
+public class Animator : Component { }
+
+public class ParticleSystem : Component
+{
+    public bool isPlaying { get; private set; }
+
+    public void Play() => isPlaying = true;
+}
+
+public class Display
+{
+    // The machine's displays, the main one first; the host sets them.
+    public static Display[] displays = { new Display() };
+
+    public bool active { get; private set; }
+
+    public void Activate() => active = true;
+}
+
+public enum KeyCode { M }
+
+public static class Input
+{
+    // The host fills these before a frame: axes held by name, and buttons and keys pressed or released in it.
+    public static readonly Dictionary<string, float> axes = new();
+    public static readonly HashSet<string> pressed = new(), released = new();
+
+    public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
+    public static bool GetButtonDown(string buttonName) => pressed.Contains(buttonName);
+    public static bool GetButtonUp(string buttonName) => released.Contains(buttonName);
+    public static bool GetKeyDown(KeyCode key) => pressed.Contains(key.ToString());
+}
+
+public static class Time
+{
+    public static float time { get; internal set; }
+    public static float deltaTime => 0.02f;
+}
+
+public static class Debug
+{
+    public static void LogError(object message) => Console.Error.WriteLine(message);
+}
+
+public static class Engine
+{
+    internal static readonly List<GameObject> objects = new();
+    static readonly List<(IEnumerator routine, float wake)> waiting = new();
+
+    internal static List<T> All<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
+
+    // One frame: new scripts start, physics steps between FixedUpdate and Update, then due coroutines resume.
+    public static void Step()
+    {
+        var fresh = All<MonoBehaviour>().Where(s => !s.started).ToList();
+        foreach (var script in fresh)
+        {
+            script.started = true;
+            Send(script, "Awake");
+            Send(script, "OnEnable");
+        }
+        fresh.ForEach(script => Send(script, "Start"));
+        All<MonoBehaviour>().ForEach(script => Send(script, "FixedUpdate"));
+
+        foreach (var body in All<Rigidbody>())
+        {
+            if (body.useGravity)
+                body.velocity += Physics.gravity * Time.deltaTime;
+            body.transform.position += body.velocity * Time.deltaTime;
+        }
+        Triggers<Collider>("OnTriggerEnter");
+        Triggers<Collider2D>("OnTriggerEnter2D");
+
+        All<MonoBehaviour>().ForEach(script => Send(script, "Update"));
+        foreach (var wait in waiting.Where(w => w.wake <= Time.time).ToList())
+        {
+            waiting.Remove(wait);
+            Resume(wait.routine);
+        }
+        Input.pressed.Clear();
+        Input.released.Clear();
+        Time.time += Time.deltaTime;
+    }
+
+    internal static void Resume(IEnumerator routine)
+    {
+        if (routine.MoveNext())
+            waiting.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+    }
+
+    // Calls the message on a script still in the scene, found up its class chain, the most derived first.
+    static void Send(MonoBehaviour script, string message, params object[] args)
+    {
+        if (!script.gameObject.activeSelf || !objects.Contains(script.gameObject))
+            return;
+        for (var type = script.GetType(); type != null; type = type.BaseType)
+        {
+            var method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (method != null)
+            {
+                method.Invoke(script, args);
+                return;
+            }
+        }
+    }
+
+    static void Triggers<T>(string message) where T : ColliderBox
+    {
+        var colliders = All<T>();
+        foreach (var trigger in colliders.Where(c => c.isTrigger))
+            foreach (var other in colliders.Where(c => c != trigger && Overlap(c, trigger)))
+                trigger.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(script => Send(script, message, other));
+    }
+
+    static bool Overlap(ColliderBox a, ColliderBox b) =>
+        Enumerable.Range(0, 3).All(i => Math.Abs(a.transform.position[i] - b.transform.position[i]) * 2 < a.size[i] + b.size[i]);
+}

@@ -1,0 +1,25 @@
+// Part of the plain stand-in for the Unity engine (see Engine.cs): loading a scene, and the UI text.
+using System;
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        // The host's part: places the objects of the scene with the given build index.
+        public static Action<int> sceneLoaded;
+
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            Engine.objects.Clear();
+            sceneLoaded(sceneBuildIndex);
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text;
+    }
+}
