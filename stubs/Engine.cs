@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine, which can't run here: the members the game's scripts call, named as
-// Unity names them, and one plain frame loop, Engine.Step, that the host drives.
+// A plain stand-in for the Unity engine: the members the game's scripts call, and a frame loop the host drives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,7 +16,7 @@ public class Object
 
 public class GameObject : Object
 {
-    internal readonly List<Component> components = new();
+    internal List<Component> components = new();
 
     public GameObject(string name)
     {
@@ -54,8 +53,6 @@ public class Component : Object
 public class Transform : Component
 {
     public Vector3 position;
-
-    // Nothing rotates, so up is the world's up.
     public Vector3 up => Vector3.up;
 }
 
@@ -70,7 +67,7 @@ public class MonoBehaviour : Component
 
 public class WaitForSeconds
 {
-    internal readonly float seconds;
+    internal float seconds;
 
     public WaitForSeconds(float seconds) => this.seconds = seconds;
 }
@@ -88,7 +85,7 @@ public class ParticleSystem : Component
 
 public class Display
 {
-    // The machine's displays, the main one first; the host sets them.
+    // Set by the host, the main display first.
     public static Display[] displays = { new Display() };
 
     public bool active { get; private set; }
@@ -100,9 +97,9 @@ public enum KeyCode { M }
 
 public static class Input
 {
-    // The host fills these before a frame: axes held by name, and buttons and keys pressed or released in it.
-    public static readonly Dictionary<string, float> axes = new();
-    public static readonly HashSet<string> pressed = new(), released = new();
+    // Filled by the host: axes held by name, and buttons and keys pressed or released in this frame.
+    public static Dictionary<string, float> axes = new();
+    public static HashSet<string> pressed = new(), released = new();
 
     public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
     public static bool GetButtonDown(string buttonName) => pressed.Contains(buttonName);
@@ -123,23 +120,18 @@ public static class Debug
 
 public static class Engine
 {
-    internal static readonly List<GameObject> objects = new();
-    static readonly List<(IEnumerator routine, float wake)> waiting = new();
+    internal static List<GameObject> objects = new();
+    static List<(IEnumerator routine, float wake)> waiting = new();
+    const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     internal static List<T> All<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
 
-    // One frame: new scripts start, physics steps between FixedUpdate and Update, then due coroutines resume.
     public static void Step()
     {
         var fresh = All<MonoBehaviour>().Where(s => !s.started).ToList();
-        foreach (var script in fresh)
-        {
-            script.started = true;
-            Send(script, "Awake");
-            Send(script, "OnEnable");
-        }
-        fresh.ForEach(script => Send(script, "Start"));
-        All<MonoBehaviour>().ForEach(script => Send(script, "FixedUpdate"));
+        fresh.ForEach(s => { s.started = true; Send(s, "Awake"); Send(s, "OnEnable"); });
+        fresh.ForEach(s => Send(s, "Start"));
+        All<MonoBehaviour>().ForEach(s => Send(s, "FixedUpdate"));
 
         foreach (var body in All<Rigidbody>())
         {
@@ -150,7 +142,7 @@ public static class Engine
         Triggers<Collider>("OnTriggerEnter");
         Triggers<Collider2D>("OnTriggerEnter2D");
 
-        All<MonoBehaviour>().ForEach(script => Send(script, "Update"));
+        All<MonoBehaviour>().ForEach(s => Send(s, "Update"));
         foreach (var wait in waiting.Where(w => w.wake <= Time.time).ToList())
         {
             waiting.Remove(wait);
@@ -170,17 +162,11 @@ public static class Engine
     // Calls the message on a script still in the scene, found up its class chain, the most derived first.
     static void Send(MonoBehaviour script, string message, params object[] args)
     {
-        if (!script.gameObject.activeSelf || !objects.Contains(script.gameObject))
-            return;
-        for (var type = script.GetType(); type != null; type = type.BaseType)
-        {
-            var method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (method != null)
-            {
-                method.Invoke(script, args);
-                return;
-            }
-        }
+        var type = script.GetType();
+        while (type != null && type.GetMethod(message, Declared) == null)
+            type = type.BaseType;
+        if (script.gameObject.activeSelf && objects.Contains(script.gameObject))
+            type?.GetMethod(message, Declared).Invoke(script, args);
     }
 
     static void Triggers<T>(string message) where T : ColliderBox
@@ -188,7 +174,7 @@ public static class Engine
         var colliders = All<T>();
         foreach (var trigger in colliders.Where(c => c.isTrigger))
             foreach (var other in colliders.Where(c => c != trigger && Overlap(c, trigger)))
-                trigger.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(script => Send(script, message, other));
+                trigger.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => Send(s, message, other));
     }
 
     static bool Overlap(ColliderBox a, ColliderBox b) =>

@@ -1,5 +1,4 @@
-// Part of the plain stand-in for the Unity engine (see Engine.cs): vectors, bodies and box colliders. The 3D
-// and the 2D colliders are two worlds that never see each other.
+// Stand-in for the Unity engine (see Engine.cs): vectors, bodies, and box colliders in a 3D and a 2D world.
 using System;
 using System.Linq;
 
@@ -53,10 +52,7 @@ public static class Mathf
 
 public enum ForceMode { Force, Acceleration }
 
-/// <summary>
-/// A force changes velocity at once; Engine.Step moves the body by it. Nothing rotates, so relative forces act
-/// along world axes.
-/// </summary>
+// A force changes velocity at once, and Engine.Step moves the body by it. Nothing rotates.
 public class Rigidbody : Component
 {
     public Vector3 velocity, angularVelocity;
@@ -70,7 +66,7 @@ public class Rigidbody : Component
     public void AddRelativeTorque(float x, float y, float z) => AddTorque(new Vector3(x, y, z));
 }
 
-// A 2D body that its own script moves.
+// Moved by its own script only.
 public class Rigidbody2D : Component
 {
     public Vector2 position
@@ -120,7 +116,6 @@ public static class Physics
 {
     public static Vector3 gravity = new(0, -9.81f, 0);
 
-    // The nearest solid 3D collider box that the ray enters within maxDistance.
     public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
     {
         hitInfo = new RaycastHit { distance = float.PositiveInfinity };
@@ -129,8 +124,7 @@ public static class Physics
         return hitInfo.distance <= maxDistance;
     }
 
-    // How far along direction a ray from origin enters the box within maxDistance; infinity when it misses or
-    // starts inside.
+    // How far a ray from origin goes to enter the box, within maxDistance; infinity if it misses or starts inside.
     internal static float Enter(Vector3 origin, Vector3 direction, Vector3 center, Vector3 size, float maxDistance)
     {
         float near = 0, far = maxDistance;

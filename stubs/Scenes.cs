@@ -1,4 +1,4 @@
-// Part of the plain stand-in for the Unity engine (see Engine.cs): loading a scene, and the UI text.
+// Stand-in for the Unity engine (see Engine.cs): scene loading and UI text.
 using System;
 
 namespace UnityEngine.SceneManagement
