@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-// The engine's part: places the level's objects as its scene would, and plays one frame per typed line.
+// The engine's part: places the level, as its scene would, and plays a frame per line.
 public static class Level
 {
     public static void Build(int buildIndex)
@@ -30,8 +30,7 @@ public static class Level
         var goal = Place("Goal", 0, 3, 15).AddComponent<GameEndTrigger>();
         goal.Player = rover;
         goal.Margin = 2;
-        goal.fireworks = new GameObject("Fireworks");
-        goal.fireworks.AddComponent<ParticleSystem>();
+        goal.fireworks = new GameObject("Fireworks").AddComponent<ParticleSystem>().gameObject;
         goal.fireworks.SetActive(false);
         goal.WinText = new GameObject("WinText");
         goal.WinText.AddComponent<Text>().text = "You win!";
@@ -79,11 +78,7 @@ public static class Level
 
     static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-    static string At(GameObject placed)
-    {
-        var p = placed.transform.position;
-        return $"({p.x:F2}, {p.y:F2}, {p.z:F2})";
-    }
+    static string At(Vector3 p) => $"({p.x:F2}, {p.y:F2}, {p.z:F2})";
 
     static void Main()
     {
@@ -107,11 +102,10 @@ public static class Level
             }
             pushed.ForEach(b => b.transform.position = b.TriggerPosition.transform.position);
             Engine.Step();
-            // Back up where Build placed them.
-            pushed.ForEach(b => b.transform.position = Vector3.up);
+            pushed.ForEach(b => b.transform.position = Vector3.up); // back where Build put them
 
             var goal = Find<GameEndTrigger>("Goal");
-            Console.WriteLine($"rover {At(goal.Player)} stick {At(GameObject.Find("Stick"))} | {Find<Text>("Score").text} | second display {Display.displays[1].active} | rover camera {Find<Camera>("RoverCamera").targetDisplay} | win {goal.WinText.activeSelf}");
+            Console.WriteLine($"rover {At(goal.Player.transform.position)} stick {At(GameObject.Find("Stick").transform.position)} | {Find<Text>("Score").text} | second display {Display.displays[1].active} | rover camera {Find<Camera>("RoverCamera").targetDisplay} | win {goal.WinText.activeSelf}");
         }
     }
 }

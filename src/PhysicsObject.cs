@@ -6,7 +6,7 @@ public class PhysicsObject : MonoBehaviour {
 	protected Vector2 targetVelocity;
 	protected bool grounded;
 
-	// Space kept between the body and what it stands on or runs into.
+	// Kept between the body and what it meets.
 	private const float gap = 0.01f;
 
 	private Rigidbody2D body;
@@ -34,26 +34,24 @@ public class PhysicsObject : MonoBehaviour {
 		velocity.x = targetVelocity.x;
 		grounded = false;
 
-		Move(Vector2.right, velocity.x * Time.deltaTime);
-		Move(Vector2.up, velocity.y * Time.deltaTime);
+		Move(new Vector2(velocity.x, 0) * Time.deltaTime);
+		Move(new Vector2(0, velocity.y) * Time.deltaTime);
 	}
 
-	// Moves the body by amount along axis, stopping a gap short of the first solid collider in the way.
-	private void Move (Vector2 axis, float amount)
+	// Moves the body by step, up to a gap short of the first solid collider.
+	private void Move (Vector2 step)
 	{
-		Vector2 direction = axis * Mathf.Sign(amount);
-		float distance = Mathf.Abs(amount);
-		int count = body.Cast(direction, hits, distance + gap);
+		float distance = step.magnitude;
+		int count = body.Cast(step.normalized, hits, distance + gap);
 		for (int i = 0; i < count; i++)
 		{
 			distance = Mathf.Min(distance, hits[i].distance - gap);
-			if (axis.y != 0)
+			if (step.y != 0)
 			{
-				// A hit below means the body stands on it.
-				grounded = grounded || amount < 0;
+				grounded = grounded || step.y < 0;
 				velocity.y = 0;
 			}
 		}
-		body.position = body.position + direction * distance;
+		body.position = body.position + step.normalized * distance;
 	}
 }

@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
+using static System.Reflection.BindingFlags;
 
 namespace UnityEngine;
 
@@ -26,7 +26,7 @@ public class GameObject : Object
     }
 
     public Transform transform { get; }
-    public bool activeSelf { get; private set; } = true;
+    public bool activeSelf = true;
 
     public void SetActive(bool value) => activeSelf = value;
 
@@ -44,7 +44,7 @@ public class GameObject : Object
 
 public class Component : Object
 {
-    public GameObject gameObject { get; internal set; }
+    public GameObject gameObject;
     public Transform transform => gameObject.transform;
 
     public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -65,12 +65,7 @@ public class MonoBehaviour : Component
     public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine);
 }
 
-public class WaitForSeconds
-{
-    internal float seconds;
-
-    public WaitForSeconds(float seconds) => this.seconds = seconds;
-}
+public record WaitForSeconds(float seconds);
 
 public class Camera : Component { public int targetDisplay; }
 
@@ -78,17 +73,15 @@ public class Animator : Component { }
 
 public class ParticleSystem : Component
 {
-    public bool isPlaying { get; private set; }
+    public bool isPlaying;
 
     public void Play() => isPlaying = true;
 }
 
 public class Display
 {
-    // Set by the host, the main display first.
     public static Display[] displays = { new Display() };
-
-    public bool active { get; private set; }
+    public bool active;
 
     public void Activate() => active = true;
 }
@@ -97,7 +90,7 @@ public enum KeyCode { M }
 
 public static class Input
 {
-    // Filled by the host: axes held by name, and buttons and keys pressed or released in this frame.
+    // Set by the host: axes held, and buttons and keys pressed or released this frame.
     public static Dictionary<string, float> axes = new();
     public static HashSet<string> pressed = new(), released = new();
 
@@ -122,17 +115,16 @@ public static class Engine
 {
     internal static List<GameObject> objects = new();
     static List<(IEnumerator routine, float wake)> waiting = new();
-    const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     internal static List<T> All<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
 
+    // One frame: new scripts start, then FixedUpdate, physics and triggers, Update, and due coroutines.
     public static void Step()
     {
         var fresh = All<MonoBehaviour>().Where(s => !s.started).ToList();
         fresh.ForEach(s => { s.started = true; Send(s, "Awake"); Send(s, "OnEnable"); });
         fresh.ForEach(s => Send(s, "Start"));
         All<MonoBehaviour>().ForEach(s => Send(s, "FixedUpdate"));
-
         foreach (var body in All<Rigidbody>())
         {
             if (body.useGravity)
@@ -141,13 +133,10 @@ public static class Engine
         }
         Triggers<Collider>("OnTriggerEnter");
         Triggers<Collider2D>("OnTriggerEnter2D");
-
         All<MonoBehaviour>().ForEach(s => Send(s, "Update"));
-        foreach (var wait in waiting.Where(w => w.wake <= Time.time).ToList())
-        {
-            waiting.Remove(wait);
-            Resume(wait.routine);
-        }
+        var due = waiting.FindAll(w => w.wake <= Time.time);
+        waiting.RemoveAll(due.Contains);
+        due.ForEach(w => Resume(w.routine));
         Input.pressed.Clear();
         Input.released.Clear();
         Time.time += Time.deltaTime;
@@ -159,21 +148,22 @@ public static class Engine
             waiting.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
     }
 
-    // Calls the message on a script still in the scene, found up its class chain, the most derived first.
+    // Calls a message of a script still in the scene, found up its class chain, most derived first.
     static void Send(MonoBehaviour script, string message, params object[] args)
     {
-        var type = script.GetType();
-        while (type != null && type.GetMethod(message, Declared) == null)
-            type = type.BaseType;
-        if (script.gameObject.activeSelf && objects.Contains(script.gameObject))
-            type?.GetMethod(message, Declared).Invoke(script, args);
+        for (var type = script.GetType(); objects.Contains(script.gameObject) && type != typeof(MonoBehaviour); type = type.BaseType)
+            if (type.GetMethod(message, Instance | Public | NonPublic | DeclaredOnly) is { } method)
+            {
+                method.Invoke(script, args);
+                return;
+            }
     }
 
     static void Triggers<T>(string message) where T : ColliderBox
     {
-        var colliders = All<T>();
-        foreach (var trigger in colliders.Where(c => c.isTrigger))
-            foreach (var other in colliders.Where(c => c != trigger && Overlap(c, trigger)))
+        var boxes = All<T>();
+        foreach (var trigger in boxes.Where(b => b.isTrigger))
+            foreach (var other in boxes.Where(b => b != trigger && Overlap(b, trigger)))
                 trigger.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => Send(s, message, other));
     }
 

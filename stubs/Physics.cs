@@ -1,15 +1,12 @@
 // Stand-in for the Unity engine (see Engine.cs): vectors, bodies, and box colliders in a 3D and a 2D world.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine;
 
-public struct Vector3
+public record struct Vector3(float x, float y, float z)
 {
-    public float x, y, z;
-
-    public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
-
     public float this[int index] => index == 0 ? x : index == 1 ? y : z;
 
     public static Vector3 up => new(0, 1, 0);
@@ -28,15 +25,11 @@ public struct Vector3
     }
 }
 
-public struct Vector2
+public record struct Vector2(float x, float y)
 {
-    public float x, y;
-
-    public Vector2(float x, float y) => (this.x, this.y) = (x, y);
-
     public static Vector2 zero => new(0, 0);
-    public static Vector2 up => new(0, 1);
-    public static Vector2 right => new(1, 0);
+    public float magnitude => MathF.Sqrt(x * x + y * y);
+    public Vector2 normalized => magnitude > 0 ? this * (1 / magnitude) : zero;
 
     public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
     public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
@@ -45,14 +38,11 @@ public struct Vector2
 public static class Mathf
 {
     public static int Abs(int value) => Math.Abs(value);
-    public static float Abs(float f) => Math.Abs(f);
     public static float Min(float a, float b) => Math.Min(a, b);
-    public static float Sign(float f) => f >= 0 ? 1 : -1;
 }
 
 public enum ForceMode { Force, Acceleration }
 
-// A force changes velocity at once, and Engine.Step moves the body by it. Nothing rotates.
 public class Rigidbody : Component
 {
     public Vector3 velocity, angularVelocity;
@@ -66,7 +56,6 @@ public class Rigidbody : Component
     public void AddRelativeTorque(float x, float y, float z) => AddTorque(new Vector3(x, y, z));
 }
 
-// Moved by its own script only.
 public class Rigidbody2D : Component
 {
     public Vector2 position
@@ -75,22 +64,15 @@ public class Rigidbody2D : Component
         set => transform.position = new Vector3(value.x, value.y, transform.position.z);
     }
 
-    // Sweeps the body's Collider2D box along direction: the solid 2D colliders it meets within distance.
     public int Cast(Vector2 direction, RaycastHit2D[] results, float distance)
     {
-        var own = GetComponent<Collider2D>();
         int count = 0;
-        foreach (var box in Engine.All<Collider2D>().Where(c => c != own && !c.isTrigger))
-        {
-            float hit = Physics.Enter(transform.position, new Vector3(direction.x, direction.y, 0), box.transform.position, box.size + own.size, distance);
-            if (hit <= distance && count < results.Length)
-                results[count++] = new RaycastHit2D { distance = hit };
-        }
+        foreach (float hit in Physics.Sweep<Collider2D>(transform.position, new Vector3(direction.x, direction.y, 0), GetComponent<Collider2D>().size, distance).Take(results.Length))
+            results[count++] = new RaycastHit2D { distance = hit };
         return count;
     }
 }
 
-// An axis-aligned box of size, centred on its transform's position.
 public class ColliderBox : Component
 {
     public Vector3 size;
@@ -101,12 +83,7 @@ public class Collider : ColliderBox { }
 
 public class Collider2D : ColliderBox { }
 
-public struct Ray
-{
-    public Vector3 origin, direction;
-
-    public Ray(Vector3 origin, Vector3 direction) => (this.origin, this.direction) = (origin, direction);
-}
+public record struct Ray(Vector3 origin, Vector3 direction);
 
 public struct RaycastHit { public float distance; }
 
@@ -118,24 +95,27 @@ public static class Physics
 
     public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
     {
-        hitInfo = new RaycastHit { distance = float.PositiveInfinity };
-        foreach (var box in Engine.All<Collider>().Where(c => !c.isTrigger))
-            hitInfo.distance = Math.Min(hitInfo.distance, Enter(ray.origin, ray.direction, box.transform.position, box.size, maxDistance));
-        return hitInfo.distance <= maxDistance;
+        hitInfo = new RaycastHit { distance = Sweep<Collider>(ray.origin, ray.direction, default, maxDistance).DefaultIfEmpty().Min() };
+        return hitInfo.distance > 0;
     }
 
-    // How far a ray from origin goes to enter the box, within maxDistance; infinity if it misses or starts inside.
-    internal static float Enter(Vector3 origin, Vector3 direction, Vector3 center, Vector3 size, float maxDistance)
+    // How far a box of size grow, swept from origin, goes to enter each solid T box it is not in.
+    internal static IEnumerable<float> Sweep<T>(Vector3 origin, Vector3 direction, Vector3 grow, float maxDistance) where T : ColliderBox
     {
-        float near = 0, far = maxDistance;
-        for (int i = 0; i < 3; i++)
+        foreach (var box in Engine.All<T>().Where(b => !b.isTrigger))
         {
-            float low = (center[i] - size[i] / 2 - origin[i]) / direction[i];
-            float high = (center[i] + size[i] / 2 - origin[i]) / direction[i];
-            near = Math.Max(near, Math.Min(low, high));
-            far = Math.Min(far, Math.Max(low, high));
+            var half = (box.size + grow) * 0.5f;
+            float near = 0, far = maxDistance;
+            for (int i = 0; i < 3; i++)
+            {
+                float low = (box.transform.position[i] - half[i] - origin[i]) / direction[i];
+                float high = (box.transform.position[i] + half[i] - origin[i]) / direction[i];
+                near = Math.Max(near, Math.Min(low, high));
+                far = Math.Min(far, Math.Max(low, high));
+            }
+            if (near > 0 && near <= far)
+                yield return near;
         }
-        return near > 0 && near <= far ? near : float.PositiveInfinity;
     }
 }
 

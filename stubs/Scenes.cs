@@ -5,7 +5,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        // The host's part: places the objects of the scene with the given build index.
+        // Set by the host: places scene i.
         public static Action<int> sceneLoaded;
 
         public static void LoadScene(int sceneBuildIndex)
@@ -18,8 +18,5 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.UI
 {
-    public class Text : Component
-    {
-        public string text;
-    }
+    public class Text : Component { public string text; }
 }
