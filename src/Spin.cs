@@ -5,9 +5,6 @@ public class Spin : MonoBehaviour
     private Rigidbody _rigidbody;
     public float Torque;
 
-    public Spin()
-    {}
-
     // Start is called before the first frame update
     void Start()
     {
